@@ -48,7 +48,7 @@ public static class Program
         if (button?.interactable != true) Console.WriteLine($"click {name}: no such button on screen");
         else
         {
-            EventSystem.current.SetSelectedGameObject(button.gameObject);
+            EventSystem.current.currentSelectedGameObject = button.gameObject;
             button.onClick();
         }
     }

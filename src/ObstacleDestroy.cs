@@ -27,5 +27,12 @@ public class ObstacleDestroy : MonoBehaviour
         Destroy(gameObject);
     }
 
-
+    private void OnDestroy()
+    {
+        // The material copies made in OnEnable go with the obstacle.
+        foreach (Material mat in GetComponent<MeshRenderer>().materials)
+        {
+            Destroy(mat);
+        }
+    }
 }

@@ -18,7 +18,7 @@ public class Object
     {
         o.destroyed = true;
         if (o is not GameObject g) return;
-        g.components.ForEach(c => c.destroyed = true);
+        g.components.ForEach(c => { if (c is MonoBehaviour { awake: true } b) Engine.Call(b, "OnDestroy"); c.destroyed = true; });
         g.transform.children.ToList().ForEach(c => Destroy(c.gameObject));
         Engine.Objects.Remove(g);
     }
@@ -54,8 +54,7 @@ public class Component : Object
     public T GetComponent<T>() => gameObject.GetComponent<T>();
 }
 
-public class Behaviour : Component { }
-public class MonoBehaviour : Behaviour { internal bool awake, started; }
+public class MonoBehaviour : Component { internal bool awake, started; }
 public class RectTransform : Transform { }
 
 public class Transform : Component
@@ -92,11 +91,11 @@ public static class PlayerPrefs
 public struct Color { public float a; }
 public class Shader : Object { }
 public class Material : Object { public Shader shader; public Color color = new() { a = 1 }; }
-public class MeshRenderer : Component { public Material[] materials = []; public Material material { set => materials = new[] { value }; } }
+public class MeshRenderer : Component { public Material[] materials = []; public Material material { set => materials = [value]; } }
 public class Collider : Component { public bool enabled = true; }
 public class WaitForSeconds(float seconds) { public readonly float seconds = seconds; }
 public class AudioClip : Object { }
-public class AudioSource : Behaviour { }
+public class AudioSource : Component { }
 public class HideInInspector : Attribute { }
 public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
 
@@ -105,8 +104,8 @@ public static class Engine
     public static readonly List<GameObject> Objects = [];
     static List<(Object owner, IEnumerator steps, float until)> routines = [];
 
-    // A frame: Time, pending Awake and OnEnable, Start, Update, then the coroutines started before it
-    // that are due (a hair early, so that float frame times meet their waits).
+    // A frame: Time, new Awake and OnEnable, Start, Update, then the earlier coroutines now due
+    // (a hair early, for float frame times).
     public static void Step(float delta)
     {
         var waiting = routines;

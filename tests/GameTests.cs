@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using Xunit;
 using static Program;
 
-// Each test starts on the main menu with no saved progress.
 public class GameTests
 {
     public GameTests()
@@ -138,7 +137,7 @@ public class GameTests
         Assert.True(obstacle.transform.parent == null && !obstacle.GetComponent<Collider>().enabled);
         Assert.True(materials.All(m => m.shader == GameManager._gameManager.TochangeShader));
         Wait(0.5f);
-        Assert.True(obstacle == null && obstacle.transform.localScale.x == 2 && materials.All(m => m.color.a == 0));
+        Assert.True(obstacle == null && obstacle.transform.localScale.x == 2 && materials.All(m => m.color.a == 0 && m == null));
     }
 
     [Fact]
