@@ -55,8 +55,7 @@ public class MainMenu : MonoBehaviour
     {
         // The scene loaded is the clicked button's name, so each button must be named after its
         // scene.
-        string str = EventSystem.current.currentSelectedGameObject.name;
-        SceneManager.LoadScene(str);
+        SceneManager.LoadScene(EventSystem.current.currentSelectedGameObject.name);
     }
     public void Privacy()
     {

@@ -20,8 +20,7 @@ public class ObstacleDestroy : MonoBehaviour
     {
         // Collider off so the dying obstacle is not hit again during its 0.5 s effect.
         GetComponent<Collider>().enabled = false;
-        Vector3 scale = transform.localScale;
-        LeanTween.scale(gameObject, scale *2, 0.5f);
+        LeanTween.scale(gameObject, transform.localScale * 2, 0.5f);
         LeanTween.alpha(gameObject, 0, 0.3f);
         yield return new WaitForSeconds(0.5f);
         Destroy(gameObject);
